@@ -103,11 +103,6 @@ public class LevelTransitionScript : MonoBehaviour {
             playStartGameSound = false;
         }
 
-        // GUI calls belong in OnGUI; this button is drawn from Update.
-        if (GUI.Button(new Rect(Screen.width - 256, Screen.height - 256, resumeButtonTex.width, resumeButtonTex.height), resumeButtonTex)) {
-            levelStart = false;
-        }
-
         if (!levelCompleted) {
             playerAttributesData = player.GetComponent<PlayerAttributesScript>();
 
