@@ -34,6 +34,10 @@ public class PatrolScript : MonoBehaviour
 		Vector2 currentPosition = new Vector2(transform.position.x, transform.position.y);
 
 		if (IsWisping) {
+			GetComponent<SpriteRenderer>().sprite = wispingSprite;
+		}
+		else {
+			GetComponent<SpriteRenderer>().sprite = normalPatrolSprite;
 		}
 
 		SetPatrolBasedOnPatrolPoints();

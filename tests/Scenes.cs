@@ -50,6 +50,14 @@ static class Scenes {
 		Engine.Frames((int)System.Math.Round(seconds / 0.02f));
 	}
 
+	/// <summary>Runs frames until the condition holds, for at most the given seconds of frames; tells whether it held.</summary>
+	public static bool Until(System.Func<bool> done, float seconds) {
+		for (int frame = 0; frame < seconds / 0.02f && !done(); frame++) {
+			Engine.Frame();
+		}
+		return done();
+	}
+
 	public static AudioClip Clip(string name, float length = 0.3f) {
 		return new AudioClip { name = name, length = length };
 	}
