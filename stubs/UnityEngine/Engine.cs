@@ -204,8 +204,8 @@ namespace UnityEngine {
 						Send(b, "OnTriggerEnter2D", a);
 					}
 					else {
-						Send(a, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject, collider = b });
-						Send(b, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject, collider = a });
+						Send(a, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject });
+						Send(b, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject });
 					}
 				}
 			}

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine {
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
 	public class GUIStyleState {
 		public Color textColor;
@@ -21,7 +21,6 @@ namespace UnityEngine {
 		public Rect rect;
 		public string text;
 		public Texture texture;
-		public Color color;
 	}
 
 	public static class GUI {
@@ -33,7 +32,7 @@ namespace UnityEngine {
 			if (!inPass) {
 				throw new ArgumentException("You can only call GUI functions from inside OnGUI.");
 			}
-			Engine.Drawn.Add(new GUIDrawn { kind = kind, rect = rect, text = text, texture = texture, color = color });
+			Engine.Drawn.Add(new GUIDrawn { kind = kind, rect = rect, text = text, texture = texture });
 		}
 
 		public static void Label(Rect position, string text) { Draw("Label", position, text, null); }

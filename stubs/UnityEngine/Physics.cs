@@ -39,7 +39,6 @@ namespace UnityEngine {
 
 	public class Collision2D {
 		public GameObject gameObject;
-		public Collider2D collider;
 	}
 
 	public class Rigidbody2D : Component {
