@@ -9,7 +9,7 @@ public class PlayerTests {
 		player.movement.directionColliders = pad;
 		string[] names = { "RightCollider", "UpRightCollider", "UpCollider", "UpLeftCollider", "LeftCollider", "DownLeftCollider", "DownCollider", "DownRightCollider" };
 		for (int i = 0; i < names.Length; i++) {
-			float angle = i * Mathf.Floor(45) * (float)System.Math.PI / 180;
+			float angle = i * 45 * (float)System.Math.PI / 180;
 			GameObject direction = Scenes.Make(names[i], -6 + (float)System.Math.Round(System.Math.Cos(angle)), -3 + (float)System.Math.Round(System.Math.Sin(angle)), pad.transform);
 			direction.transform.position = direction.transform.position + new Vector3(0, 0, -1);
 			Scenes.Box(direction, 0.8f, 0.8f, true);
