@@ -114,11 +114,10 @@ public class ArtifactViewerScript : MonoBehaviour {
 		
 		
 
-		// Rect takes width and height as its last two arguments, so these sizes grow with the
-		// label's screen position.
-		GUI.Label(new Rect(displayA.x, displayA.y, displayA.x + 40, displayA.y + 40), artifactDisplayA);
-		GUI.Label(new Rect(displayB.x, displayB.y, displayB.x + 40, displayB.y + 40), artifactDisplayB);
-		GUI.Label(new Rect(displayC.x, displayC.y, displayC.x + 40, displayC.y + 40), artifactDisplayC);
+		// Rect takes width and height as its last two arguments: each label is 40 by 40.
+		GUI.Label(new Rect(displayA.x, displayA.y, 40, 40), artifactDisplayA);
+		GUI.Label(new Rect(displayB.x, displayB.y, 40, 40), artifactDisplayB);
+		GUI.Label(new Rect(displayC.x, displayC.y, 40, 40), artifactDisplayC);
 	}
 
 	

@@ -82,7 +82,11 @@ public class BasicMovementScript : MonoBehaviour
 		if (useTouchMovement)
 		{
 			soundCount += Time.fixedDeltaTime;
-			// GetTouch(0) needs at least one active touch; with no touch it throws.
+			// GetTouch(0) needs at least one active touch, so a step with no touch moves nothing.
+			if (Input.touchCount == 0)
+			{
+				return;
+			}
 			pos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 			// A zero-length ray only detects the collider under the touch point.
 			RaycastHit2D hit = Physics2D.Raycast(pos, Vector2.zero);
@@ -318,10 +322,9 @@ public class BasicMovementScript : MonoBehaviour
 			}
 			else
 			{
-				// With nothing hit, the colliders are enlarged to 3.15 times and the step still
-				// counts as moving for sound.
+				// With nothing hit, the colliders are enlarged to 3.15 times and the player stays
+				// still, with no walk animation or footsteps.
 				directionColliders.transform.localScale = new Vector3(3.15f, 3.15f, 1f);
-				moving = true;
 			}
 
 			if (moving)

@@ -166,10 +166,12 @@ public class InteractButtonScript : MonoBehaviour {
 
 		if (UseTouchInteract) {
 
-			// Reads touch 0 unguarded, so a frame with no touch throws before the Space-key branch
-			// is reached.
-			pos = Camera.main.ScreenToWorldPoint (Input.GetTouch (0).position);
-			RaycastHit2D hit = Physics2D.Raycast (pos, Vector2.zero);
+			// A frame with no touch hits nothing, so the Space-key branch is checked instead.
+			RaycastHit2D hit = new RaycastHit2D ();
+			if (Input.touchCount > 0) {
+				pos = Camera.main.ScreenToWorldPoint (Input.GetTouch (0).position);
+				hit = Physics2D.Raycast (pos, Vector2.zero);
+			}
 			// If the first finger is off the button (e.g. on a movement control), the second touch
 			// gets the same hit test.
 			if ((hit.collider == null || hit.collider.name != "InteractButton") && Input.touchCount > 1) {
@@ -190,8 +192,10 @@ public class InteractButtonScript : MonoBehaviour {
 					}
 				}
 			}
-			else if(Input.GetKey(KeyCode.Space)){
+			else if(Input.GetKey(KeyCode.Space) && canInteract){
 				Debug.Log("I'm hitting the interact key!");
+				startDelay = true;
+				canInteract = false;
 				InteractWithObjects();
 
 			}
@@ -199,9 +203,13 @@ public class InteractButtonScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Assumes a target is set; a press with nothing in range dereferences null.
+	/// Acts on the target in range; a press with nothing in range does nothing.
 	/// </summary>
 	void InteractWithObjects(){
+
+		if(CurrentInteractableObjectToUse == null){
+			return;
+		}
 
 		if(CurrentInteractableObjectToUse.name=="Artifact"){
 			

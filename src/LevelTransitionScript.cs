@@ -151,6 +151,7 @@ public class LevelTransitionScript : MonoBehaviour {
 
             if (GUI.Button(new Rect(centerx, centery, resumeButtonTex.width, resumeButtonTex.height), resumeButtonTex)) {
                 levelStart = false;
+                Time.timeScale = 1;
             }
         }
 

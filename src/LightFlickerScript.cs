@@ -11,12 +11,13 @@ public class LightFlickerScript : MonoBehaviour {
 	Color myLightColor = new Color(252/255f, 253/255f, 194/255f, 1);
 
 	public float flickerCooldown = .1f;
+	float flickerCooldownMin;
 	float flickerCounter;
 
 	
 	// Use this for initialization
 	void Start () {
-	
+		flickerCooldownMin = flickerCooldown;
 	}
 	
 	// Update is called once per frame
@@ -39,9 +40,8 @@ public class LightFlickerScript : MonoBehaviour {
 			light.enabled = !light.enabled;
 			light.color = Color.red;
 			flickerCounter = 0;
-			// The new cooldown is never below the old one, so intervals only grow with each
-			// flicker.
-			flickerCooldown = Random.RandomRange(flickerCooldown, flickerCooldown + .05f);
+			// Each new cooldown is drawn from the starting one up to .05 seconds more.
+			flickerCooldown = Random.RandomRange(flickerCooldownMin, flickerCooldownMin + .05f);
 		}
 	}
 }

@@ -97,7 +97,11 @@ public class MenuGUIScript : MonoBehaviour {
 
 	bool ButtonIsPressed(string buttonName) {
 
-		// Reads touch 0 without checking touchCount, so a frame with no touch throws here.
+		//no touch, nothing pressed
+		if(Input.touchCount == 0){
+			return false;
+		}
+
 		pos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 		RaycastHit2D hit = Physics2D.Raycast(pos, Vector2.zero);
 

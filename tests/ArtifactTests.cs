@@ -189,6 +189,16 @@ public class ArtifactTests {
 		Scenes.Seconds(1.2f);
 		Assert.Equal(1, puzzle.blocks[1].mySymbolID);
 		Assert.Equal(5, puzzle.button.audio.playedClips.Count);
+
+		Engine.Touches.Clear();
+		Engine.Keys.Add(KeyCode.Space);
+		Scenes.Seconds(1.2f);
+		Assert.Equal(3, puzzle.blocks[1].mySymbolID);
+
+		Engine.Keys.Clear();
+		puzzle.StandAt(new Vector3(0, -5, 0));
+		Scenes.Touch(puzzle.button.transform.position);
+		Assert.DoesNotContain("Exception", Scenes.Printed(30));
 	}
 
 	[Fact]

@@ -46,7 +46,7 @@ public class FlowTests {
 		HowToPlayScript help;
 		MenuGUIScript menu = Menu(out help);
 		SpriteRenderer background = menu.GetComponent<SpriteRenderer>();
-		Scenes.Seconds(1.1f);
+		Assert.DoesNotContain("Exception", Scenes.Printed(55));
 
 		Scenes.Touch(new Vector3(0, -3, 0));
 		Engine.Frame();
@@ -119,6 +119,17 @@ public class FlowTests {
 
 		PressResultsButton();
 		Assert.Equal(new[] { Scenes.Floor2 }, Engine.Loads);
+	}
+
+	[Fact]
+	public void IntroCardButtonStartsTime() {
+		Floor floor = new Floor(Scenes.Floor1, 1);
+		Object.Destroy(floor.pause.gameObject);
+		Engine.Frame();
+		Assert.Equal(0, Time.timeScale);
+		Scenes.TouchGui(Screen.width / 2 - 256, Screen.height / 2);
+		Engine.Frame();
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

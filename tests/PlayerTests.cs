@@ -65,6 +65,9 @@ public class PlayerTests {
 		Scenes.Touch(new Vector3(8, 4.5f, 0));
 		Engine.Frame();
 		Assert.Equal(3.15f, pad.transform.localScale.x);
+
+		Engine.Touches.Clear();
+		Assert.DoesNotContain("Exception", Scenes.Printed(2));
 	}
 
 	[Fact]

@@ -46,6 +46,20 @@ static class Scenes {
 		Engine.Touches.Add(new Vector2(x + 1, Screen.height - y - 1));
 	}
 
+	/// <summary>Runs frames and tells what they printed, such as a script's exception.</summary>
+	public static string Printed(int frames) {
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter printed = new System.IO.StringWriter();
+		System.Console.SetOut(printed);
+		try {
+			Engine.Frames(frames);
+		}
+		finally {
+			System.Console.SetOut(console);
+		}
+		return printed.ToString();
+	}
+
 	public static void Seconds(float seconds) {
 		Engine.Frames((int)System.Math.Round(seconds / 0.02f));
 	}
