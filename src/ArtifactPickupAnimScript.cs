@@ -32,9 +32,8 @@ public class ArtifactPickupAnimScript : MonoBehaviour {
 			// is 1.5.
 			transform.localScale = new Vector3(2.0f - percentLessthenOne, 2.0f - percentLessthenOne, 1f);
 					
-			Vector2 headingToButton = new Vector2(0,0);
 			Vector2 artifactPosition = new Vector2(transform.position.x, transform.position.y);
-			headingToButton = this.interactButtonCenterPosition - artifactPosition;
+			Vector2 headingToButton = this.interactButtonCenterPosition - artifactPosition;
 
 			// Each step covers a fraction of the remaining gap that grows with progress, so the
 			// artifact eases in toward the button rather than moving at constant speed.

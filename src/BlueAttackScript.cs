@@ -79,8 +79,7 @@ public class BlueAttackScript : MonoBehaviour {
 		Vector2 direction;
 		Vector2 myPosition;
 		
-		Vector3 temp = transform.position;
-		myPosition = new Vector2(temp.x, transform.position.y);
+		myPosition = new Vector2(transform.position.x, transform.position.y);
 		
 		heading = playerPosition - myPosition;
 		distance = heading.magnitude;

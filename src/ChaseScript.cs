@@ -24,8 +24,7 @@ public class ChaseScript : MonoBehaviour {
 		{
 			Vector2 myPosition;
 			
-			Vector3 temp = transform.position;
-			myPosition = new Vector2(temp.x, transform.position.y);
+			myPosition = new Vector2(transform.position.x, transform.position.y);
 			// Inside a 0.2 unit box around the player the heading stays as it was, which also
 			// keeps the normalization from dividing by a zero distance.
 			if(!(myPosition.x >= playerPosition.x - 0.2f && myPosition.y >= playerPosition.y - 0.2f &&
@@ -60,8 +59,7 @@ public class ChaseScript : MonoBehaviour {
 		Vector2 direction;
 		Vector2 myPosition;
 
-		Vector3 temp = transform.position;
-		myPosition = new Vector2(temp.x, transform.position.y);
+		myPosition = new Vector2(transform.position.x, transform.position.y);
 
 		heading = playerPosition - myPosition;
 		distance = heading.magnitude;

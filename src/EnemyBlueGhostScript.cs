@@ -182,7 +182,6 @@ public class EnemyBlueGhostScript : MonoBehaviour {
 	//clears variables in the patrol script
 	private void ClearVariablesForPatrolScript()
 	{
-		PatrolScript tempPatrol = (PatrolScript)(GetComponent("PatrolScript"));	
 	}
 	
 	//clears the variables that need to be cleared in the attack script for the next activation

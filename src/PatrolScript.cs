@@ -31,8 +31,6 @@ public class PatrolScript : MonoBehaviour
 	void Update ()
 	{
 
-		Vector2 currentPosition = new Vector2(transform.position.x, transform.position.y);
-
 		if (IsWisping) {
 			GetComponent<SpriteRenderer>().sprite = wispingSprite;
 		}
