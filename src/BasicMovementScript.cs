@@ -41,7 +41,7 @@ public class BasicMovementScript : MonoBehaviour
 
 	private Transform sarahSprite;
 
-	private UnityEngine.Rect debug;
+	private Rect debug;
 	private string colName;
 
 	private Vector2 padControllerPosition = Vector2.zero;
@@ -62,7 +62,7 @@ public class BasicMovementScript : MonoBehaviour
 		anim = GameObject.Find("DPad").GetComponent<Animator>();
 		sarahAnim = GameObject.Find ("PlayerSprite").GetComponent<Animator>();
 		sarahSprite = transform.FindChild("PlayerSprite");
-		debug = new UnityEngine.Rect(10, 10, 500, 100);
+		debug = new Rect(10, 10, 500, 100);
 		soundDelay = 0.5f;
 		soundCount = 0.0f;
 	}
@@ -335,7 +335,7 @@ public class BasicMovementScript : MonoBehaviour
 				int choose = (int)Random.Range(1.1f, 2.9f);
 				if(choose == 1)
 				{
-					GetComponent<AudioSource>().audio.clip = myWalkSound1;
+					audio.clip = myWalkSound1;
 					// A footstep starts only when no clip is playing and more than 0.5 seconds
 					// have passed since the last one.
 					if(!(audio.isPlaying) && soundCount > soundDelay)
@@ -346,7 +346,7 @@ public class BasicMovementScript : MonoBehaviour
 				}
 				else if(choose == 2)
 				{
-					GetComponent<AudioSource>().audio.clip = myWalkSound2;
+					audio.clip = myWalkSound2;
 					if(!(audio.isPlaying) && soundCount > soundDelay)
 					{
 						audio.Play();

@@ -53,7 +53,7 @@ public class BlueAttackScript : MonoBehaviour {
 		{
 			gemAnim.SetBool("attacked", true);
 			victim.transform.FindChild("Lamp").GetComponent<LightFlickerScript>().IsAttacked = true;
-			GetComponent<AudioSource>().audio.clip = ghostAttackSound;
+			audio.clip = ghostAttackSound;
 			audio.Play();
 			// Damage uses the increment computed at the previous drain, so at 9 seconds of
 			// draining the next hit deals 2 + 2 = 4.

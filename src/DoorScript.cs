@@ -112,7 +112,7 @@ public class DoorScript : MonoBehaviour {
 			// there, so that start point holds.
 			TotalDegrees = initialOrientation;
 			
-			GetComponent<AudioSource>().audio.clip = doorOpenSound;
+			audio.clip = doorOpenSound;
 			audio.Play();
 		}
 		
@@ -166,7 +166,7 @@ public class DoorScript : MonoBehaviour {
 			beginSlam = false;
 			doneSlamming = false;
 			
-			GetComponent<AudioSource>().audio.clip = doorSlamSound;
+			audio.clip = doorSlamSound;
 			audio.Play();
 		}
 		
@@ -245,7 +245,7 @@ public class DoorScript : MonoBehaviour {
 				if(player.GetComponent<PlayerAttributesScript>().HasKey)
 				{
 					//begin opening the door
-					GetComponent<AudioSource>().audio.clip = doorUnlockSound;
+					audio.clip = doorUnlockSound;
 					// The unlock sound plays here, but the open step in Update then swaps in the
 					// open clip on the next frame, so it may barely be heard.
 					audio.Play();
@@ -254,7 +254,7 @@ public class DoorScript : MonoBehaviour {
 				//does not have the key
 				else
 				{
-					GetComponent<AudioSource>().audio.clip = doorLockedSound;
+					audio.clip = doorLockedSound;
 					audio.Play();					
 				}
 			}
@@ -284,14 +284,14 @@ public class DoorScript : MonoBehaviour {
 				if(player.GetComponent<PlayerAttributesScript>().HasKey)
 				{
 					//begin opening the door
-					GetComponent<AudioSource>().audio.clip = doorUnlockSound;
+					audio.clip = doorUnlockSound;
 					audio.Play();
 					beginOpen = true;
 				}
 				//does not have the key
 				else
 				{
-					GetComponent<AudioSource>().audio.clip = doorLockedSound;
+					audio.clip = doorLockedSound;
 					audio.Play();
 				}
 			}

@@ -170,7 +170,7 @@ public class EnemyBlueGhostScript : MonoBehaviour {
 			myCurrentState = EnemyState.ENEMY_STATE_PATROL;
 		
 			//play our audio
-			GetComponent<AudioSource>().audio.clip = wispingSound;
+			audio.clip = wispingSound;
 			audio.Play();
 		
 			//disable other scripts
@@ -188,7 +188,7 @@ public class EnemyBlueGhostScript : MonoBehaviour {
 	private void ClearVariablesForAttackScript()
 	{
 		//Get a reference to our Attack Script
-		BlueAttackScript tempAttack = (BlueAttackScript)(GetComponent("BlueAttackScript"));
+		BlueAttackScript tempAttack = GetComponent<BlueAttackScript>();
 		//get a reference to the player's attributes
 		PlayerAttributesScript tempAttributes = victim.GetComponent<PlayerAttributesScript>();
 		
@@ -203,7 +203,7 @@ public class EnemyBlueGhostScript : MonoBehaviour {
 	private void ClearVariablesForChaseScript()
 	{
 		//Get a reference to our Chase Script
-		ChaseScript tempChase = (ChaseScript)(GetComponent("ChaseScript"));
+		ChaseScript tempChase = GetComponent<ChaseScript>();
 		tempChase.chaseDelayCounter = 0f;
 	}
 

@@ -38,7 +38,7 @@ public class GateScript : MonoBehaviour
         //see if we're in the right code
         if (CheckGateCombination() && isGateOpening == false)
         {
-            GetComponent<AudioSource>().audio.clip = gateOpenSound;
+            audio.clip = gateOpenSound;
             audio.Play();
 
             //flag for the next phase of this script

@@ -100,7 +100,7 @@ public class InteractButtonScript : MonoBehaviour {
 				}
 
 
-				viewerSprite.gameObject.GetComponent<Animator>().SetBool ("Completed", true);
+				anim.SetBool ("Completed", true);
 			}
 
 			// Ten full turns per second: 10 * 360 degrees scaled by frame time.
@@ -275,7 +275,7 @@ public class InteractButtonScript : MonoBehaviour {
 				if(!CurrentInteractableObjectToUse.GetComponent<CodeBlockScript>().symbolCorrect){
 					// The rotate sound plays only while the block is not yet showing its correct
 					// symbol.
-					GetComponent<AudioSource>().audio.clip = codeBlockActivate;
+					audio.clip = codeBlockActivate;
 					audio.Play();
 				}
 
@@ -298,7 +298,7 @@ public class InteractButtonScript : MonoBehaviour {
 				isActive = false;
 			}
 			else{
-				GetComponent<AudioSource>().audio.clip = codeBlockInactive;
+				audio.clip = codeBlockInactive;
 				audio.Play();
 			}
 		}

@@ -98,7 +98,7 @@ public class LevelTransitionScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         if (playStartGameSound && levelStart) {
-            GetComponent<AudioSource>().audio.clip = startGameSound;
+            audio.clip = startGameSound;
             audio.Play();
             playStartGameSound = false;
         }

@@ -118,7 +118,6 @@ namespace UnityEngine {
 			Engine.Scene.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeInHierarchy { get { return !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
