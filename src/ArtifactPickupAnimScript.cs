@@ -27,10 +27,10 @@ public class ArtifactPickupAnimScript : MonoBehaviour {
 		if(elapsedTimeOfArtifactAnim < TotalTimeOfArtifactAnim )
 		{
 			elapsedTimeOfArtifactAnim += Time.deltaTime;
-			float percentLessthenOne = elapsedTimeOfArtifactAnim/TotalTimeOfArtifactAnim;
+			float progress = elapsedTimeOfArtifactAnim/TotalTimeOfArtifactAnim;
 			// At progress p the scale is 2 - p, so it runs from 2 down to about 1; at p = 0.5 it
 			// is 1.5.
-			transform.localScale = new Vector3(2.0f - percentLessthenOne, 2.0f - percentLessthenOne, 1f);
+			transform.localScale = new Vector3(2.0f - progress, 2.0f - progress, 1f);
 					
 			Vector2 artifactPosition = new Vector2(transform.position.x, transform.position.y);
 			Vector2 headingToButton = this.interactButtonCenterPosition - artifactPosition;
@@ -38,8 +38,8 @@ public class ArtifactPickupAnimScript : MonoBehaviour {
 			// Each step covers a fraction of the remaining gap that grows with progress, so the
 			// artifact eases in toward the button rather than moving at constant speed.
 			movement = new Vector2(
-					speed.x * headingToButton.x * Time.deltaTime * percentLessthenOne,
-					speed.y * headingToButton.y * Time.deltaTime * percentLessthenOne);
+					speed.x * headingToButton.x * Time.deltaTime * progress,
+					speed.y * headingToButton.y * Time.deltaTime * progress);
 
 			transform.position = new Vector3(artifactPosition.x + movement.x, artifactPosition.y + movement.y, transform.position.z);
 			

@@ -24,20 +24,20 @@ public class BlueAttackScript : MonoBehaviour {
 	public int damageDealt;
 	public GameObject victim;
 	public AudioClip ghostAttackSound;
-	private GameObject gemT;
+	private GameObject gemTransfer;
 	private Animator gemAnim;
 	// Use this for initialization
 	void Start () {
-			gemT = GameObject.Find ("GemTransfer");
-			gemAnim = gemT.GetComponent<Animator> ();
+			gemTransfer = GameObject.Find ("GemTransfer");
+			gemAnim = gemTransfer.GetComponent<Animator> ();
 		}
 		
 		// Update is called once per frame
 	void Update () {
 			// The victim is marked as attacked every frame from the moment this component is
 			// active.
-			PlayerAttributesScript pl = victim.GetComponent<PlayerAttributesScript> ();
-		pl.isAttacked = true;
+			PlayerAttributesScript playerAttributes = victim.GetComponent<PlayerAttributesScript> ();
+		playerAttributes.isAttacked = true;
 		// The gem attacked flag is reset each frame, so it is set only on frames where a drain
 		// happens.
 		gemAnim.SetBool("attacked", false);
@@ -58,7 +58,7 @@ public class BlueAttackScript : MonoBehaviour {
 			// Damage uses the increment computed at the previous drain, so at 9 seconds of
 			// draining the next hit deals 2 + 2 = 4.
 			CurrentGemDamage = StartingGemDamage + GemDamageIncrement; //stays fixed until 4 seconds have passed
-			pl.GemDrain(CurrentGemDamage);
+			playerAttributes.GemDrain(CurrentGemDamage);
 
 			BroodingDrainCooldownCounter = 0;
 			GemDamageIncrement= (int)Mathf.Floor(ElapsedDrainTime/4f);

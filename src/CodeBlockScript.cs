@@ -124,11 +124,11 @@ public class CodeBlockScript : MonoBehaviour {
 
 	void OnGUI() {
 		// A child object named exactly Symbol Point marks where the symbol is drawn.
-		Transform newPosition = transform.FindChild("Symbol Point");
+		Transform symbolPoint = transform.FindChild("Symbol Point");
 
 		if(canBeActivated)
 		{
-			Vector2 codeblockPosition = Camera.main.WorldToScreenPoint (newPosition.transform.position);
+			Vector2 codeblockPosition = Camera.main.WorldToScreenPoint (symbolPoint.position);
 			// The symbol is centred on the point and y is flipped to GUI coordinates; the vertical
 			// offset uses the width, which is the same thing only for square textures.
 			GUI.Label(new Rect(codeblockPosition.x - mySymbolTexture.width/2, Screen.height - codeblockPosition.y - mySymbolTexture.width/2,

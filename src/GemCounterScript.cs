@@ -71,8 +71,8 @@ public class GemCounterScript : MonoBehaviour {
 	
 		//scale our bar
 		GemMeterScaleAdjusted = GemMeterScaleMin + GemMeterScaleRange * GemMeterScalePercentage;
-		Vector3 temp = transform.localScale;
-		temp.x = GemMeterScaleAdjusted;
+		Vector3 scale = transform.localScale;
+		scale.x = GemMeterScaleAdjusted;
 
 		//three different textures if we're hurt...
 		if(GemMeterScalePercentage >= 0.50f)
@@ -90,7 +90,7 @@ public class GemCounterScript : MonoBehaviour {
 			selectedSprite.sprite = criticalGemBarTex;
 		}
 
-		transform.localScale = temp;
+		transform.localScale = scale;
 	}
 	void OnGUI() 
 	{

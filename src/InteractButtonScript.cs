@@ -247,16 +247,16 @@ public class InteractButtonScript : MonoBehaviour {
 			ArtifactViewerScript viewerScript =  viewer.GetComponent<ArtifactViewerScript>();
 			// Colour IDs 0 to 2 pick the HUD slot the pickup animates to; other IDs leave this
 			// object's own position.
-			Transform temp = transform;
+			Transform hudSlot = transform;
 
 			if(CurrentInteractableObjectToUse.GetComponent<ArtifactScript>().colorID == 0)
-				temp = viewerScript.artifactPointA;
+				hudSlot = viewerScript.artifactPointA;
 			if(CurrentInteractableObjectToUse.GetComponent<ArtifactScript>().colorID == 1)
-				temp = viewerScript.artifactPointB;
+				hudSlot = viewerScript.artifactPointB;
 			if(CurrentInteractableObjectToUse.GetComponent<ArtifactScript>().colorID == 2)
-				temp = viewerScript.artifactPointC;
+				hudSlot = viewerScript.artifactPointC;
 
-			Vector2 artifactLoc = new Vector2(temp.position.x, temp.position.y);
+			Vector2 artifactLoc = new Vector2(hudSlot.position.x, hudSlot.position.y);
 			MyPlayerAttributesScript.AnimateArtifactPickup(artifactLoc, symbol);
 			
 			MyPlayerAttributesScript.AddArtifact(CurrentInteractableObjectToUse.GetComponent<ArtifactScript>().colorID, CurrentInteractableObjectToUse.GetComponent<ArtifactScript>().symbolID);

@@ -94,10 +94,10 @@ public class PauseMenuScript : MonoBehaviour {
 			// Only the first touch is tested, and any frame with a finger down over the button
 			// counts, so holding a finger there reports a press on every frame.
 			pos = Camera.main.ScreenToWorldPoint (Input.GetTouch(0).position) ;
-				RaycastHit2D r2d = Physics2D.Raycast(pos, Vector2.zero) ;
-				if (r2d.collider != null) {
-					Debug.Log ("I'm hitting " + r2d.collider.name) ;
-					colName = r2d.collider.name;
+				RaycastHit2D hit = Physics2D.Raycast(pos, Vector2.zero) ;
+				if (hit.collider != null) {
+					Debug.Log ("I'm hitting " + hit.collider.name) ;
+					colName = hit.collider.name;
 					if (colName == buttonName)
 					{
 						return true;

@@ -4,9 +4,9 @@ public struct ArtifactData {
 	private int colorID;
 	private int symbolID;
 
-	public void SetIDs( int c, int s){
-		colorID = c;
-		symbolID = s;
+	public void SetIDs( int color, int symbol){
+		colorID = color;
+		symbolID = symbol;
 	}
 
 	/// <summary>
