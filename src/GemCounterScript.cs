@@ -67,7 +67,7 @@ public class GemCounterScript : MonoBehaviour {
 		
 		// If there are no gems at all this is 0/0, which gives NaN, and none of the threshold
 		// branches below will match.
-		GemMeterScalePercentage = (float)MyPlayerAttributes.GemCounter / (float)MaximumGemsInLevel;
+		GemMeterScalePercentage = (float)MyPlayerAttributes.GemCounter / MaximumGemsInLevel;
 	
 		//scale our bar
 		GemMeterScaleAdjusted = GemMeterScaleMin + GemMeterScaleRange * GemMeterScalePercentage;

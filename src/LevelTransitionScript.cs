@@ -161,7 +161,7 @@ public class LevelTransitionScript : MonoBehaviour {
 
 			// A level with no gems gives 0/0 = NaN, which matches no band, and the previous rating
 			// stays.
-			float rating = ((float)gemsCollected / (float)gemsTotal);
+			float rating = ((float)gemsCollected / gemsTotal);
 			
 			// Bands: up to 20% one star, to 33% two, to 66% three, to 85% four, then five.
 			// Example: 12 of 20 gems (0.6) gives three stars.
